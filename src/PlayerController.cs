@@ -1,0 +1,103 @@
+using UnityEngine;
+
+public class PlayerController : MonoBehaviour
+{
+    public float speed;
+    public float jump;
+    public LayerMask groundLayer;
+    public Animator anim;
+    private Rigidbody2D rb;
+    private float move;
+    public Transform feet;
+    private PauseController pc;
+    private GameObject AM;
+    private PauseCursorController pcc;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        AM = GameObject.FindGameObjectWithTag("AudioManager");
+        rb = GetComponent<Rigidbody2D>();
+        pc = FindObjectOfType<PauseController>();
+        pcc = FindObjectOfType<PauseCursorController>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        float move1 = Input.GetAxisRaw("Horizontal");
+        float move2 = Input.GetAxisRaw("HorizontalStick");
+        float move3 = Input.GetAxisRaw("HorizontalPad");
+        // The keyboard axis wins. The stick is used only when the keyboard reads zero.
+        if(move1 != 0)
+        {
+            move = move1;
+        }
+        else
+        {
+            move = move2;
+        }
+
+        if (Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.W) || Input.GetKeyDown(KeyCode.Space) || Input.GetButtonDown("XBoxA"))
+        {
+            // The resumed flag blocks a jump from the same press that closed the pause menu.
+            if (isGrounded() && !pc.pause && !pcc.resumed && !pc.pause)
+            {
+                AM.GetComponent<AudioManager>().playJump();
+                rb.velocity = new Vector2(rb.velocity.x, jump);
+            }
+        }
+
+        if (Mathf.Abs(move1) > 0.05 || Mathf.Abs(move2) > 0.05)
+        {
+            anim.SetBool("isRunning", true);
+        }
+        else
+        {
+            anim.SetBool("isRunning", false);
+        }
+
+        anim.SetBool("isGrounded", isGrounded());
+
+        if (!pc.pause)
+        {
+            if (move1 > 0 || move2 > 0)
+            {
+                transform.localScale = new Vector3(1, 1, 1);
+            }
+            else if (move1 < 0 || move2 < 0)
+            {
+                transform.localScale = new Vector3(-1, 1, 1);
+            }
+        }
+    }
+
+    private void FixedUpdate()
+    {   
+        // Horizontal velocity is replaced every physics step, and vertical velocity is kept.
+        rb.velocity = new Vector2(move * speed, rb.velocity.y);
+    }
+
+    public bool isGrounded()
+    {
+        // The player counts as grounded if anything on the ground layer lies within 0.3 units of
+        // the feet.
+        if (Physics2D.OverlapCircle(feet.position, 0.3f, groundLayer) != null)
+        {
+            return true;
+        }
+        return false;
+    }
+
+    void OnTriggerEnter2D(Collider2D collision)
+    {
+        if (collision.tag == "Enemy")
+        {
+            AM.GetComponent<AudioManager>().playHit();
+            // Destroying the player lets PlayerSpawner respawn it on the next frame at the last
+            // checkpoint.
+            Destroy(gameObject);
+        }
+    }
+
+}
