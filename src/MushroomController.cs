@@ -30,17 +30,20 @@ public class MushroomController : MonoBehaviour
         // While paused the animation holds at its current stage.
         if (bounce && !pc.pause)
         {
-            if (Time.fixedTime - count < timer)
+            // The time since the bounce began, in whole physics steps, so float rounding cannot add
+            // a squash step or drop a stretch step.
+            float elapsed = (float)System.Math.Round((Time.fixedTime - count) * 60) / 60;
+            if (elapsed < timer)
             {
                 transform.localScale -= new Vector3(0, chunk);
                 transform.position -= new Vector3(0, move);
             }
-            else if (Time.fixedTime - count >= timer && !jump)
+            else if (elapsed >= timer && !jump)
             {
                 rb.velocity = new Vector2(rb.velocity.x, spring);
                 jump = true;
             }
-            else if (Time.fixedTime - count > timer && Time.fixedTime - count <= timer * 2)
+            else if (elapsed > timer && elapsed <= timer * 2)
             {
                 transform.localScale += new Vector3(0, chunk);
                 transform.position += new Vector3(0, move);
