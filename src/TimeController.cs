@@ -28,11 +28,11 @@ public class TimeController : MonoBehaviour
             if (time < 10)
             {
                 // The time is padded to two decimals: 5 shows 0:05.00, and 5.1 shows 0:05.10.
-                if (Math.Abs((Math.Round(time, 2) * 100) % 100) < 1)
+                if (Math.Abs(Math.Round(time * 100) % 100) < 1)
                 {
                     text.text = min.ToString() + ":0" + time.ToString() + ".00";
                 }
-                else if (Math.Abs((Math.Round(time, 2) * 100) % 10) < 1)
+                else if (Math.Abs(Math.Round(time * 100) % 10) < 1)
                 {
                     text.text = min.ToString() + ":0" + time.ToString() + "0";
                 }
@@ -43,11 +43,11 @@ public class TimeController : MonoBehaviour
             }
             else if (time < 60)
             {
-                if (Math.Abs((Math.Round(time, 2) * 100) % 100) < 1)
+                if (Math.Abs(Math.Round(time * 100) % 100) < 1)
                 {
                     text.text = min.ToString() + ":" + time.ToString() + ".00";
                 }
-                else if (Math.Abs((Math.Round(time, 2) * 100) % 10) < 1)
+                else if (Math.Abs(Math.Round(time * 100) % 10) < 1)
                 {
                     text.text = min.ToString() + ":" + time.ToString() + "0";
                 }

@@ -9,7 +9,7 @@ using Object = UnityEngine.Object;
 
 public class LevelTests
 {
-    static StringWriter heard;
+    internal static StringWriter heard;
 
     static Transform Player => GameObject.FindGameObjectWithTag("Player").transform;
 
@@ -25,10 +25,9 @@ public class LevelTests
     static int Heard(string sound) => Regex.Matches(heard.ToString(), "play " + sound).Count;
 
     // Walks onto the platform when it comes by, rides it and walks off onto the far side.
-    internal static Transform CrossPit()
+    internal static Transform CrossPit(params string[] walk)
     {
-        Game.Play("228 D");
-        Game.Play("175");
+        foreach (string line in walk.Length > 0 ? walk : new[] { "228 D", "175" }) Game.Play(line);
         Game.Play("15 D");
         Transform platform = Player.parent;
         Game.Play("90");
