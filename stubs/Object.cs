@@ -122,13 +122,11 @@ namespace UnityEngine
         // A child's place is its parent's position plus the local position scaled by the parent's scale.
         public Vector3 position
         {
-            get => above == null ? local : above.position + new Vector3(local.x * above.localScale.x, local.y * above.localScale.y, local.z * above.localScale.z);
-            set
-            {
-                Vector3 offset = above == null ? value : value - above.position;
-                local = above == null ? value : new Vector3(offset.x / above.localScale.x, offset.y / above.localScale.y, offset.z / above.localScale.z);
-            }
+            get => above == null ? local : above.position + Scale(local, above.localScale.x, above.localScale.y, above.localScale.z);
+            set => local = above == null ? value : Scale(value - above.position, 1 / above.localScale.x, 1 / above.localScale.y, 1 / above.localScale.z);
         }
+
+        static Vector3 Scale(Vector3 v, float x, float y, float z) => new Vector3(v.x * x, v.y * y, v.z * z);
 
         // Setting the parent keeps the world position.
         public Transform parent
