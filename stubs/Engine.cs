@@ -79,7 +79,7 @@ namespace UnityEngine
         internal static bool Gone(Component c) => c.destroyed || c.gameObject.destroyed;
 
         static IEnumerable<MonoBehaviour> Behaviours() =>
-            objects.ToList().SelectMany(g => g.components.OfType<MonoBehaviour>().ToList());
+            objects.SelectMany(g => g.components.OfType<MonoBehaviour>());
 
         // Messages are the scripts' own methods, found by name; a destroyed one gets none.
         internal static void Send(MonoBehaviour b, string message, params object[] args)

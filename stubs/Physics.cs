@@ -82,7 +82,7 @@ namespace UnityEngine
             return new RaycastHit2D { collider = Colliders(layerMask).FirstOrDefault(c => c.Crosses(origin.x, origin.y, direction.x * scale, direction.y * scale)) };
         }
 
-        static IEnumerable<BoxCollider2D> Colliders(int layerMask = ~0) =>
+        static List<BoxCollider2D> Colliders(int layerMask = ~0) =>
             Engine.objects.Where(g => !g.destroyed && (layerMask & 1 << g.layer) != 0)
                 .SelectMany(g => g.components.OfType<BoxCollider2D>()).Where(c => !c.destroyed).ToList();
 
@@ -110,7 +110,7 @@ namespace UnityEngine
         // and one has a Rigidbody2D on it or a parent; both sides' scripts get the other's collider.
         internal static void Touch()
         {
-            List<BoxCollider2D> all = Colliders().ToList();
+            List<BoxCollider2D> all = Colliders();
             var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
