@@ -8,7 +8,7 @@ public class GoalController : MonoBehaviour
     public UIManager nuts;
     public TextMeshProUGUI timer;
     public SpriteRenderer fade;
-    private int nutCount, totalNuts, start, stall;
+    private int nutCount, totalNuts, steps, stall;
     private bool end;
     // Start is called before the first frame update
     void Start()
@@ -17,8 +17,8 @@ public class GoalController : MonoBehaviour
         // Start.
         totalNuts = nuts.getTotalNuts();
         end = false;
-        // The stall is counted in frames: 240 frames pass between touching the goal and loading an
-        // ending.
+        // The stall is counted in physics steps, as the fade is: 240 steps pass between touching
+        // the goal and loading an ending.
         stall = 240;
     }
 
@@ -26,7 +26,8 @@ public class GoalController : MonoBehaviour
     {
         if (end)
         {
-            if (Time.frameCount - start >= stall)
+            steps++;
+            if (steps >= stall)
             {
                 nutCount = nuts.getNutCount();
                 // Fewer nuts than were counted at start gives the neutral ending. Collecting all
@@ -42,7 +43,7 @@ public class GoalController : MonoBehaviour
                     SceneManager.LoadScene("GoodEndScreen");
                 }
             }
-            if(Time.frameCount - start < stall)
+            if(steps < stall)
             {
                 // Alpha rises by 1/(stall/2) per physics step. With a stall of 240 that is 1/120,
                 // so the fade reaches full from zero after 120 steps.
@@ -59,7 +60,7 @@ public class GoalController : MonoBehaviour
             timer.color = new Color(0, 255, 0);
             timer.GetComponent<TimeController>().end();
             end = true;
-            start = Time.frameCount;
+            steps = 0;
             // Stopping the player and removing its controller and the pause controller keeps input
             // from moving or pausing during the fade.
             collision.GetComponent<Rigidbody2D>().velocity = Vector2.zero;

@@ -28,14 +28,19 @@ public class PlayerController : MonoBehaviour
         float move1 = Input.GetAxisRaw("Horizontal");
         float move2 = Input.GetAxisRaw("HorizontalStick");
         float move3 = Input.GetAxisRaw("HorizontalPad");
-        // The keyboard axis wins. The stick is used only when the keyboard reads zero.
+        // The keyboard axis wins. The stick is used only when the keyboard reads zero, and the pad
+        // only when the stick reads zero too.
         if(move1 != 0)
         {
             move = move1;
         }
-        else
+        else if (move2 != 0)
         {
             move = move2;
+        }
+        else
+        {
+            move = move3;
         }
 
         if (Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.W) || Input.GetKeyDown(KeyCode.Space) || Input.GetButtonDown("XBoxA"))
@@ -48,7 +53,7 @@ public class PlayerController : MonoBehaviour
             }
         }
 
-        if (Mathf.Abs(move1) > 0.05 || Mathf.Abs(move2) > 0.05)
+        if (Mathf.Abs(move1) > 0.05 || Mathf.Abs(move2) > 0.05 || Mathf.Abs(move3) > 0.05)
         {
             anim.SetBool("isRunning", true);
         }
@@ -61,11 +66,11 @@ public class PlayerController : MonoBehaviour
 
         if (!pc.pause)
         {
-            if (move1 > 0 || move2 > 0)
+            if (move1 > 0 || move2 > 0 || move3 > 0)
             {
                 transform.localScale = new Vector3(1, 1, 1);
             }
-            else if (move1 < 0 || move2 < 0)
+            else if (move1 < 0 || move2 < 0 || move3 < 0)
             {
                 transform.localScale = new Vector3(-1, 1, 1);
             }

@@ -37,9 +37,11 @@ public class SquirrelController : MonoBehaviour
         else
         {
             // With no ground ahead the squirrel turns around. Velocity is not set on that step,
-            // and the flip forces the y scale to 1.
+            // and the flip forces the y scale to 1. The ray is cast again from the new side, so a
+            // second step before the next Update does not turn it back.
             isFacingRight = !isFacingRight;
             transform.localScale = new Vector3(-transform.localScale.x, 1, 1);
+            ray = Physics2D.Raycast(groundCheck.position, -transform.up, 1f, groundLayers);
         }
     }
 }

@@ -49,6 +49,9 @@ public class LevelTests
         Assert.Equal(1, Player.localScale.x);
         Game.Play("6 HorizontalStick=-1");
         Assert.Equal(0.5f, Player.position.x, 3);
+        Game.Play("6 HorizontalPad=1");
+        Assert.Equal(1, Player.position.x, 3);
+        Assert.Equal(1, Player.localScale.x);
         Game.Play("W");
         Game.Play("10");
         Assert.True(Player.position.y > -3.5f);
