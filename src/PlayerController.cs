@@ -25,35 +25,35 @@ public class PlayerController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float move1 = Input.GetAxisRaw("Horizontal");
-        float move2 = Input.GetAxisRaw("HorizontalStick");
-        float move3 = Input.GetAxisRaw("HorizontalPad");
+        float moveKeyboard = Input.GetAxisRaw("Horizontal");
+        float moveStick = Input.GetAxisRaw("HorizontalStick");
+        float movePad = Input.GetAxisRaw("HorizontalPad");
         // The keyboard axis wins. The stick is used only when the keyboard reads zero, and the pad
         // only when the stick reads zero too.
-        if(move1 != 0)
+        if(moveKeyboard != 0)
         {
-            move = move1;
+            move = moveKeyboard;
         }
-        else if (move2 != 0)
+        else if (moveStick != 0)
         {
-            move = move2;
+            move = moveStick;
         }
         else
         {
-            move = move3;
+            move = movePad;
         }
 
         if (Input.GetKeyDown(KeyCode.UpArrow) || Input.GetKeyDown(KeyCode.W) || Input.GetKeyDown(KeyCode.Space) || Input.GetButtonDown("XBoxA"))
         {
             // The resumed flag blocks a jump from the same press that closed the pause menu.
-            if (isGrounded() && !pc.pause && !pcc.resumed && !pc.pause)
+            if (isGrounded() && !pc.pause && !pcc.resumed)
             {
                 AM.GetComponent<AudioManager>().playJump();
                 rb.velocity = new Vector2(rb.velocity.x, jump);
             }
         }
 
-        if (Mathf.Abs(move1) > 0.05 || Mathf.Abs(move2) > 0.05 || Mathf.Abs(move3) > 0.05)
+        if (Mathf.Abs(moveKeyboard) > 0.05 || Mathf.Abs(moveStick) > 0.05 || Mathf.Abs(movePad) > 0.05)
         {
             anim.SetBool("isRunning", true);
         }
@@ -66,11 +66,11 @@ public class PlayerController : MonoBehaviour
 
         if (!pc.pause)
         {
-            if (move1 > 0 || move2 > 0 || move3 > 0)
+            if (moveKeyboard > 0 || moveStick > 0 || movePad > 0)
             {
                 transform.localScale = new Vector3(1, 1, 1);
             }
-            else if (move1 < 0 || move2 < 0 || move3 < 0)
+            else if (moveKeyboard < 0 || moveStick < 0 || movePad < 0)
             {
                 transform.localScale = new Vector3(-1, 1, 1);
             }
