@@ -10,7 +10,7 @@ public class UIManager : MonoBehaviour
     // Start is called before the first frame update
     void Awake()
     {
-        System.Object[] nuts = GameObject.FindGameObjectsWithTag("Nut");
+        GameObject[] nuts = GameObject.FindGameObjectsWithTag("Nut");
         totalNuts = nuts.Length;
         currText = nutCount.text;
         nutCount.text = 0.ToString() + " / " + totalNuts.ToString();
@@ -21,7 +21,7 @@ public class UIManager : MonoBehaviour
     {
         currText = nutCount.text;
         currNuts = currNuts + 1;
-        nutCount.text = (currNuts.ToString() + " / " + totalNuts.ToString()).ToString();
+        nutCount.text = currNuts.ToString() + " / " + totalNuts.ToString();
         // The counter turns gold once every nut is collected.
         if(currNuts == totalNuts)
         {
