@@ -43,7 +43,6 @@ public class PauseController : MonoBehaviour
         // working.
         Time.timeScale = 0f;
         AM.GetComponent<AudioManager>().pauseBGM();
-        FindObjectOfType<PauseCursorController>();
         Color temp = text.GetComponent<TextMeshProUGUI>().color;
         text.GetComponent<TextMeshProUGUI>().color = new Color(temp.r, temp.g, temp.b, 1f);
         // Every Button in the scene is shown and enabled. Each one must carry a TextMeshProUGUI on
