@@ -7,7 +7,7 @@ public class MushroomController : MonoBehaviour
     private PauseController pc;
     private Rigidbody2D rb;
     private bool bounce, jump;
-    private float count, offset, timer, chunk, move;
+    private float bounceStart, offset, timer, chunk, move;
 
     // Start is called before the first frame update
     void Start()
@@ -32,7 +32,7 @@ public class MushroomController : MonoBehaviour
         {
             // The time since the bounce began, in whole physics steps, so float rounding cannot add
             // a squash step or drop a stretch step.
-            float elapsed = (float)System.Math.Round((Time.fixedTime - count) * 60) / 60;
+            float elapsed = (float)System.Math.Round((Time.fixedTime - bounceStart) * 60) / 60;
             if (elapsed < timer)
             {
                 transform.localScale -= new Vector3(0, chunk);
@@ -66,7 +66,7 @@ public class MushroomController : MonoBehaviour
             // The body stored is whatever entered the trigger, not only the player.
             rb = collision.GetComponent<Rigidbody2D>();
             bounce = true;
-            count = Time.fixedTime;
+            bounceStart = Time.fixedTime;
         }
     }
 }
